@@ -43,7 +43,7 @@ public class Car_controller : MonoBehaviour {
 	public GameObject hands1;
 	public int spownpos;
 	public bool loadedspown1;
-	public int starttimer1;
+	public float starttimer1;
 	public bool holdcontrol1;
 	public bool holdcontrol2;
 	public GameObject ter;
@@ -177,10 +177,7 @@ public class Car_controller : MonoBehaviour {
 			this.bfcar1.SetFinish1(this.timer1);
 		}
 		if(this.starttimer1 > 0) {
-			// starttimer1 is an int, so subtracting deltaTime and casting truncates. For example,
-			// 5 - 0.016 = 4.984 becomes 4, so the countdown drops by one per frame rather than per
-			// second.
-			this.starttimer1 = (int)(this.starttimer1 - Time.deltaTime);
+			this.starttimer1 -= Time.deltaTime;
 			this.holdcontrol1 = true;
 		}
 		else {
@@ -518,10 +515,10 @@ public class Car_controller : MonoBehaviour {
 		this.f = 0;
 		this.f1 = 0;
 		this.k = 0;
-		if(Input.GetKey(KeyCode.Keypad5) || Input.GetKey("down") || Input.GetKey(KeyCode.UpArrow)) {
+		if(Input.GetKey(KeyCode.Keypad5) || Input.GetKey("down") || Input.GetKey(KeyCode.DownArrow)) {
 			this.k = 8;
 		}
-		if(Input.GetKey(KeyCode.Keypad8) || Input.GetKey("up") || Input.GetKey(KeyCode.DownArrow)) {
+		if(Input.GetKey(KeyCode.Keypad8) || Input.GetKey("up") || Input.GetKey(KeyCode.UpArrow)) {
 			if(!this.holdcontrol1) {
 				this.k = -8;
 			}
@@ -644,6 +641,7 @@ public class Car_controller : MonoBehaviour {
 				limits = this.whold.limits;
 				limits.min = this.whold.angle;
 				this.whold.limits = limits;
+				this.whold.useLimits = true;
 			}
 			this.maxup = 100;
 			this.k1 = 40;

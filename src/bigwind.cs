@@ -15,10 +15,9 @@ public class bigwind : MonoBehaviour {
 	void Update () {
 	
 	
-	// Volume rises with speed cubed: at 50 it is 0.25 and at 79 about 1. The Clamp result is
-	// discarded, so volume and pitch are not capped here.
+	// Volume rises with speed cubed: at 50 it is 0.25 and at 79 about 1, where it is capped.
 	vol1 = carbody.velocity.magnitude*carbody.velocity.magnitude*carbody.velocity.magnitude*0.000002f;
-	Mathf.Clamp(vol1, 0, 1);
+	vol1 = Mathf.Clamp(vol1, 0, 1);
 	
 	audio.volume=vol1;
 	audio.pitch=vol1*2+0.2f;

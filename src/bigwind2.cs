@@ -23,7 +23,7 @@ public class bigwind2 : MonoBehaviour {
 	vollock+=Time.deltaTime;
 	if(vollock>1)
 	vol1 = carbody.velocity.magnitude*carbody.velocity.magnitude*0.02f;
-	Mathf.Clamp(vol1, 0, 4);
+	vol1 = Mathf.Clamp(vol1, 0, 4);
 	
 	// minvol1 adds a floor once there is any motion. Pitch uses vol1 capped at 0.04, giving 0.5 to
 	// 0.5 + 0.6 × pitch1.

@@ -18,11 +18,10 @@ public class bigwind3 : MonoBehaviour {
 	void Update () {
 	if(vollock<100)
 	vollock+=Time.deltaTime;
-	// Muted for the first second. vol1 is 0.02 times speed squared and is not clamped, because the
-	// Clamp result is dropped.
+	// Muted for the first second. vol1 is 0.02 times speed squared, capped at 4.
 	if(vollock>1)
 	vol1 = carbody.velocity.magnitude*carbody.velocity.magnitude*0.02f;
-	Mathf.Clamp(vol1, 0, 4);
+	vol1 = Mathf.Clamp(vol1, 0, 4);
 	
 	
 	audio.volume=vol1*volume1;
