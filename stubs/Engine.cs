@@ -12,7 +12,7 @@ using System.Text;
 
 namespace UnityEngine {
 	public static class Engine {
-		public const float fixedStep = 0.02f;
+		const float fixedStep = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Object> doomed = new List<Object>();
@@ -22,7 +22,7 @@ namespace UnityEngine {
 		static float fixedTime, lastFrame;
 		internal static bool loadLevel;
 		/// <summary>Game time in scaled seconds since the start.</summary>
-		public static float time;
+		internal static float time;
 		public static bool quit;
 
 		/// <summary>Starts anew: builds the scene with the builder, which LoadLevel(0) calls again.</summary>
@@ -33,6 +33,7 @@ namespace UnityEngine {
 			Input.next.Clear();
 			Input.held.Clear();
 			GUI.drawn.Clear();
+			GUI.clicked = false;
 			time = fixedTime = 0;
 			lastFrame = 1 / 60f;
 			quit = false;
