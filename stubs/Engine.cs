@@ -190,7 +190,7 @@ namespace UnityEngine {
 		/// <summary>Sets OBJECT.Component.member to a number, true/false, text, or x,y,z for a Vector3.</summary>
 		public static void Set(string path, string value) {
 			string[] parts = path.Split('.');
-			object target = Part(parts);
+			object target = ComponentAt(parts);
 			MemberInfo member = Member(target, parts[2]);
 			Type type = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
 			object v = value;
@@ -216,7 +216,7 @@ namespace UnityEngine {
 				GameObject g = Find(parts[0]) ?? throw new ArgumentException("no object " + parts[0]);
 				return g.name + (g.active ? "" : " (inactive)") + " at " + g.transform.position + ": " + string.Join(", ", g.components.Select(c => c.GetType().Name)) + "\n";
 			}
-			object target = Part(parts);
+			object target = ComponentAt(parts);
 			IEnumerable<MemberInfo> members = parts.Length > 2 ? new[] { Member(target, parts[2]) }
 				: target.GetType().GetMembers(BindingFlags.Instance | BindingFlags.Public)
 					.Where(m => (m is FieldInfo || m is PropertyInfo) && m.DeclaringType.IsSubclassOf(typeof(Component)) && m.DeclaringType != typeof(MonoBehaviour));
@@ -228,7 +228,7 @@ namespace UnityEngine {
 			return shown.ToString();
 		}
 
-		static object Part(string[] parts) {
+		static object ComponentAt(string[] parts) {
 			GameObject g = Find(parts[0]) ?? throw new ArgumentException("no object " + parts[0]);
 			return (object)g.components.Find(c => c.GetType().Name == parts[1]) ?? throw new ArgumentException(parts[0] + " has no " + parts[1]);
 		}
