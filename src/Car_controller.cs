@@ -136,8 +136,7 @@ public class Car_controller : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		bool on = true;
-		if(this.bfcar1.moviemode == on) {
+		if(this.bfcar1.moviemode) {
 			if(Input.GetKey(KeyCode.Space)) {
 				Time.timeScale = 0.4f;
 			}
@@ -183,7 +182,7 @@ public class Car_controller : MonoBehaviour {
 		else {
 			// holdcontrol1 is still true only on the first frame after the countdown ends, so the
 			// run timer is zeroed exactly once, at the start.
-			if(this.holdcontrol1 == on) {
+			if(this.holdcontrol1) {
 				this.timer1 = 0;
 			}
 			this.holdcontrol1 = false;
@@ -296,7 +295,6 @@ public class Car_controller : MonoBehaviour {
 	}
 
 	public virtual void Drop1() {
-		bool on = true;
 		// longx1x2 keeps the largest distance seen between the two control points. It only rises
 		// here and decays by 0.005 per physics step further down.
 		if(!(this.longx1x2 >= Vector3.Magnitude(this.controlx1.position - this.controlx2.position))) {
@@ -341,7 +339,7 @@ public class Car_controller : MonoBehaviour {
 		}
 		// This runs once, guarded by RAGDOLLdropped. The ragdoll is unparented, its animation is
 		// stopped, and its limb colliders are enabled, including inactive ones.
-		if(this.bfcar1.crashed1 == on) {
+		if(this.bfcar1.crashed1) {
 			if(!this.RAGDOLLdropped) {
 				this.RAGDOLL.transform.parent = null;
 				this.RAGDOLLanim.Stop();
@@ -350,8 +348,7 @@ public class Car_controller : MonoBehaviour {
 				this.RAGDOLLcollision1.enabled = true;
 				this.RAGDOLLdropped = true;
 				Component[] colliders = this.RAGDOLL_bip.GetComponentsInChildren(typeof(CapsuleCollider), true);
-				int i;
-				for(i = 0; i < colliders.Length; i++) {
+				for(int i = 0; i < colliders.Length; i++) {
 					((CapsuleCollider)colliders[i].GetComponent(typeof(CapsuleCollider))).enabled = true;
 				}
 				Vector3 boxPos = this.RAGDOLL.transform.position;
@@ -423,7 +420,7 @@ public class Car_controller : MonoBehaviour {
 	}
 
 	public virtual void BalanceInput1() {
-		float steerRate = default(float);
+		float steerRate = 0;
 		this.t = 0;
 		if(Input.GetKey(KeyCode.Keypad4) || Input.GetKey("left") || Input.GetKey(KeyCode.LeftArrow)) {
 			this.t = -1;
@@ -503,7 +500,6 @@ public class Car_controller : MonoBehaviour {
 	}
 
 	public virtual void Balance1() {
-		bool on = true;
 		this.xx += 1;
 		if(!(this.xx <= 100)) {
 			this.xx = 100;
@@ -544,7 +540,7 @@ public class Car_controller : MonoBehaviour {
 		else {
 			this.bodyIs1.angularDrag = 0f;
 		}
-		if(this.holdcontrol2 == on) {
+		if(this.holdcontrol2) {
 			this.maxup = 0;
 		}
 		Vector3 groundNormal;

@@ -50,7 +50,6 @@ public class Interface : MonoBehaviour {
 	}
 	
 	void OnGUI (){
-		bool bo=true;
 		
 		//SPEED COUNTER
 		Color myColor = Color.white;
@@ -130,14 +129,13 @@ public class Interface : MonoBehaviour {
 		menu_on1=!menu_on1;
 		if(menu_on1)
 		DrawMenu();
-		if(bfcar1.moviemode==bo){
+		if(bfcar1.moviemode){
 			GUI.Box(new Rect(15,Screen.height-105,100,70),"");
 			GUI.Label(new Rect(20,Screen.height-80,100,70),"MOVIE MODE");
 		}
 	}
 	//MENU!
 	public void DrawMenu (){
-		bool bo1 = true;
 		GUI.Box(new Rect(0,0,500,500),"");
 		//VSYNC!?.....
 		if(GUI.Button(new Rect(0,450,100,40),"VSync"+QualitySettings.vSyncCount))
@@ -150,7 +148,7 @@ public class Interface : MonoBehaviour {
 		bfcar1.half_real_switch=GUI.Toggle(new Rect(10,95,100,15),bfcar1.half_real_switch,"Half-Real mod");
 		// half_real mirrors the toggle as an int, 1 or 0, and is rewritten only while the menu is
 		// open.
-		if(bfcar1.half_real_switch==bo1)
+		if(bfcar1.half_real_switch)
 		bfcar1.half_real=1;
 		else bfcar1.half_real=0;
 		
