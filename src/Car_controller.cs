@@ -563,9 +563,9 @@ public class Car_controller : MonoBehaviour {
 			this.oldangz = this.bodyIs1.rigidbody.transform.localEulerAngles.z;
 			this.testbox.position = this.bodyIs1.rigidbody.transform.position;
 			this.testbox.rotation = Quaternion.LookRotation(this.bodyIs1.rigidbody.transform.TransformDirection(Vector3.forward), groundNormal);
-			// This converts degrees to radians: the bike's roll relative to a frame aligned with
-			// the ground normal, plus the lean offset ax.
-			tiltAngle = 0.017453292f * (this.bodyIs1.rigidbody.transform.localEulerAngles.z - this.testbox.localEulerAngles.z + this.ax);
+			// The bike's roll relative to a frame aligned with the ground normal, plus the lean
+			// offset ax, in radians.
+			tiltAngle = Mathf.Deg2Rad * (this.bodyIs1.rigidbody.transform.localEulerAngles.z - this.testbox.localEulerAngles.z + this.ax);
 			this.r -= Mathf.Sin(tiltAngle) * 5 * this.maxup * 0.001f * this.k1;
 			this.r += this.angvel * 15 * 0.1f * this.maxup * 0.01f;
 			if(!(this.bodyIs1.velocity.magnitude <= 20)) {

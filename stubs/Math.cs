@@ -152,6 +152,7 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Deg2Rad = MathF.PI / 180;
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
 		public static float Abs(float f) { return MathF.Abs(f); }
