@@ -297,12 +297,12 @@ public class Car_controller : MonoBehaviour {
 	public virtual void Drop1() {
 		// longx1x2 keeps the largest distance seen between the two control points. It only rises
 		// here and decays by 0.005 per physics step further down.
-		if(!(this.longx1x2 >= Vector3.Magnitude(this.controlx1.position - this.controlx2.position))) {
+		if(this.longx1x2 < Vector3.Magnitude(this.controlx1.position - this.controlx2.position)) {
 			this.longx1x2 = Vector3.Magnitude(this.controlx1.position - this.controlx2.position);
 		}
 		// A crash triggers when the frame stretches past 1.1 or the head collider's colla count
 		// exceeds 15. Because holdcontrol2 is set inside, this block runs once per run.
-		if(this.longx1x2 > 1.1f || !(this.Head_collider.colla <= 15)) {
+		if(this.longx1x2 > 1.1f || this.Head_collider.colla > 15) {
 			if(!this.holdcontrol2) {
 				// The camera is reparented to the static holder and its joint is destroyed so it
 				// falls freely. The shaker collider is swapped for the camera's own box.
@@ -443,18 +443,18 @@ public class Car_controller : MonoBehaviour {
 		// The steering limit shrinks with speed. At speed 10 it is 55 - 18 = 37; at about 22.2 and
 		// above it reaches the floor of 55 - 40 = 15.
 		float maxSteer = Mathf.Abs(55 - Mathf.Clamp(this.bodyIs1.velocity.magnitude * 1.8f, 0f, 40f));
-		if(!(this.st >= maxSteer)) {
-			if(!(this.st <= -maxSteer)) {
-				if(!(this.bodyIs1.velocity.magnitude >= 28)) {
+		if(this.st < maxSteer) {
+			if(this.st > -maxSteer) {
+				if(this.bodyIs1.velocity.magnitude < 28) {
 					// The steer rate is the fraction of the remaining gap closed each step. At
 					// speed 10: 10 * (0.04 + 10 * 0.0008) = 0.48, which is clamped to 1, giving
 					// 0.065.
 					steerRate = 0.065f / Mathf.Clamp(this.bodyIs1.velocity.magnitude * (0.04f + Mathf.Clamp(this.bodyIs1.velocity.magnitude, 0f, 75f) * 0.0008f), 1f, 10f);
 				}
-				if(!(this.bodyIs1.velocity.magnitude <= 28)) {
+				if(this.bodyIs1.velocity.magnitude > 28) {
 					steerRate = 0.055f / Mathf.Clamp(this.bodyIs1.velocity.magnitude * (0.04f + Mathf.Clamp(this.bodyIs1.velocity.magnitude, 0f, 75f) * 0.0015f), 1f, 10f);
 				}
-				if(!(this.bodyIs1.velocity.magnitude <= 45)) {
+				if(this.bodyIs1.velocity.magnitude > 45) {
 					steerRate = 0.05f / Mathf.Clamp(this.bodyIs1.velocity.magnitude * 0.18f, 1f, 20f);
 				}
 				if(this.t == 1) {
@@ -469,39 +469,39 @@ public class Car_controller : MonoBehaviour {
 		}
 		// st is pulled 0.1 inside the limit so the guards above still let steering change on the
 		// next call.
-		if(!(this.st <= maxSteer)) {
+		if(this.st > maxSteer) {
 			this.st = maxSteer - 0.1f;
 		}
-		if(!(this.st >= -maxSteer)) {
+		if(this.st < -maxSteer) {
 			this.st = -maxSteer + 0.1f;
 		}
 	}
 
 	public virtual void AnimHand1() {
-		if(!(this.bodyIs1.velocity.magnitude >= 10)) {
+		if(this.bodyIs1.velocity.magnitude < 10) {
 			if(this.breake_switch1 == 0) {
 				this.handlebar1.animation.CrossFade("idle", 0.2f);
 			}
 		}
-		if(!(this.bodyIs1.velocity.magnitude <= 10)) {
+		if(this.bodyIs1.velocity.magnitude > 10) {
 			if(this.breake_switch1 == 0) {
 				this.handlebar1.animation.CrossFade("run", 0.2f);
 			}
 		}
-		if(!(this.breake <= 5)) {
+		if(this.breake > 5) {
 			if(this.breake_switch1 == 0) {
 				this.handlebar1.animation.CrossFade("brake", 0.2f);
 				this.breake_switch1 = 1;
 			}
 		}
-		if(!(this.breake >= 4)) {
+		if(this.breake < 4) {
 			this.breake_switch1 = 0;
 		}
 	}
 
 	public virtual void Balance1() {
 		this.xx += 1;
-		if(!(this.xx <= 100)) {
+		if(this.xx > 100) {
 			this.xx = 100;
 		}
 		// These drive values are zeroed every physics step and then set again by GetInput1 and the
@@ -522,16 +522,16 @@ public class Car_controller : MonoBehaviour {
 		// The lean offset limit grows with speed. For example, speed 20 allows ±16; it is held
 		// within 5 to 45.
 		this.maxy = Mathf.Clamp(this.bodyIs1.velocity.magnitude * 0.8f, 5f, 45f);
-		if(!(this.ax <= this.maxy)) {
+		if(this.ax > this.maxy) {
 			this.ax = this.maxy;
 		}
-		if(!(this.ax >= -this.maxy)) {
+		if(this.ax < -this.maxy) {
 			this.ax = -this.maxy;
 		}
-		if(!(this.ax <= 0)) {
+		if(this.ax > 0) {
 			this.ax -= 0.5f + this.bodyIs1.velocity.magnitude * 0.002f;
 		}
-		if(!(this.ax >= 0)) {
+		if(this.ax < 0) {
 			this.ax += 0.5f + this.bodyIs1.velocity.magnitude * 0.002f;
 		}
 		if(this.cp_grcollider.gr == 1) {
@@ -549,11 +549,11 @@ public class Car_controller : MonoBehaviour {
 			groundNormal = this.cp_grcollider.vcollground;
 			// localEulerAngles.z wraps at 360, so jumps over 300 are unwrapped. For example, old
 			// 359 and new 1 give a difference of 358, which becomes -2.
-			if(!(this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z >= -300)) {
+			if(this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z < -300) {
 				this.angvel = this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z + 360;
 			}
 			else {
-				if(!(this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z <= 300)) {
+				if(this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z > 300) {
 					this.angvel = this.oldangz - this.bodyIs1.rigidbody.transform.localEulerAngles.z - 360;
 				}
 				else {
@@ -568,7 +568,7 @@ public class Car_controller : MonoBehaviour {
 			tiltAngle = Mathf.Deg2Rad * (this.bodyIs1.rigidbody.transform.localEulerAngles.z - this.testbox.localEulerAngles.z + this.ax);
 			this.r -= Mathf.Sin(tiltAngle) * 5 * this.maxup * 0.001f * this.k1;
 			this.r += this.angvel * 15 * 0.1f * this.maxup * 0.01f;
-			if(!(this.bodyIs1.velocity.magnitude <= 20)) {
+			if(this.bodyIs1.velocity.magnitude > 20) {
 				this.r -= this.st * this.bodyIs1.velocity.magnitude * 0.02f;
 			}
 			// On the ground maxup grows by 5% plus 0.05 each step. In the air it falls by 0.2. It
@@ -578,10 +578,10 @@ public class Car_controller : MonoBehaviour {
 		else {
 			this.maxup -= 0.2f;
 		}
-		if(!(this.maxup > 0)) {
+		if(this.maxup <= 0) {
 			this.maxup = 0;
 		}
-		if(!(this.maxup <= 100)) {
+		if(this.maxup > 100) {
 			this.maxup = 100;
 		}
 	}
@@ -592,7 +592,7 @@ public class Car_controller : MonoBehaviour {
 			this.RAGDOLLanim.playAutomatically = true;
 			this.RAGDOLLanim.animatePhysics = false;
 			// Rear brake pressure builds slowly while C is held and drops to zero on release.
-			if(!(this.breake1 >= 100)) {
+			if(this.breake1 < 100) {
 				this.breake1 += 0.08f;
 			}
 			this.bodyIs3.angularDrag = 90 * this.breake1 * 0.8f;
@@ -608,19 +608,19 @@ public class Car_controller : MonoBehaviour {
 			this.camshakeblurk = 1;
 			// Front brake pressure rises by 0.25 per step, or by 2.25 below speed 15, and is
 			// capped at 100.
-			if(!(this.breake >= 100)) {
+			if(this.breake < 100) {
 				this.breake += 0.25f;
 			}
-			if(!(this.breake >= 100)) {
-				if(!(this.bodyIs1.velocity.magnitude >= 15)) {
+			if(this.breake < 100) {
+				if(this.bodyIs1.velocity.magnitude < 15) {
 					this.breake += 2;
 				}
 			}
-			if(!(this.breake <= 100)) {
+			if(this.breake > 100) {
 				this.breake = 100;
 			}
 			this.bodyIs4.angularDrag = 90 * this.breake * 0.01f;
-			if(!(this.bodyIs1.velocity.magnitude <= 18)) {
+			if(this.bodyIs1.velocity.magnitude > 18) {
 				// Front tyre grip falls with brake pressure above speed 18. For example, breake 5
 				// gives 75, and breake of about 9.8 or more gives the floor of 4.
 				this.bodyIs4Mat.staticFriction = Mathf.Clamp(100 - this.breake * this.breake, 4f, 100f);
@@ -630,7 +630,7 @@ public class Car_controller : MonoBehaviour {
 			}
 			// Above 80 the front hinge is locked at its current angle. DragAndLimits clears these
 			// limits every step before this runs.
-			if(!(this.breake <= 80)) {
+			if(this.breake > 80) {
 				JointLimits limits = this.whold.limits;
 				limits.max = this.whold.angle;
 				this.whold.limits = limits;
@@ -663,11 +663,11 @@ public class Car_controller : MonoBehaviour {
 	}
 
 	public virtual void Bunny1() {
-		if(!(this.bb <= 0) && this.bunnytrig == 1) {
+		if(this.bb > 0 && this.bunnytrig == 1) {
 			this.bb -= 10;
 			// When the count runs out, bb is pinned at -1 so the hop ends and balance is partly
 			// restored (maxup 50).
-			if(!(this.bb > 0)) {
+			if(this.bb <= 0) {
 				this.bb = -1;
 				this.maxup = 50;
 				this.bbx = 0;
@@ -675,7 +675,7 @@ public class Car_controller : MonoBehaviour {
 			// The hop torque flips sign part way through. For bbx = 40 the threshold is 200 / (3.5
 			// - 0.28) ≈ 62. bb counts down by 10 from 200, so the first 14 steps push one way and
 			// the rest push the other.
-			if(!(this.bb <= this.bb1 / (this.bbbalance - this.bbx * 0.007f))) {
+			if(this.bb > this.bb1 / (this.bbbalance - this.bbx * 0.007f)) {
 				this.bodyIs1.AddRelativeTorque(-20000 * this.bbx * 0.01f, 0f, 0f);
 			}
 			else {
@@ -685,7 +685,7 @@ public class Car_controller : MonoBehaviour {
 		else {
 			this.bunnytrig = 0;
 		}
-		if(!(this.bbb2 <= 0)) {
+		if(this.bbb2 > 0) {
 			this.bbb2 -= 1;
 		}
 		this.bfcar1.bunny = this.bbx;
@@ -704,20 +704,20 @@ public class Car_controller : MonoBehaviour {
 			this.cam1.transform.localPosition = camPos;
 			// bbb1 climbs to at most 38 during the first half of a hop, while bbb2 is above 40. It
 			// then falls back, lifting and then lowering the camera.
-			if(!(this.bbb2 <= 40) && !(this.bbb2 <= 0) && this.bbb1 < 38) {
+			if(this.bbb2 > 40 && this.bbb2 > 0 && this.bbb1 < 38) {
 				this.bbb1++;
 			}
-			if(!(this.bbb2 >= 40) && !(this.bbb2 <= 0)) {
+			if(this.bbb2 < 40 && this.bbb2 > 0) {
 				this.bbb1--;
 			}
 			// naklons1 trails naklons by 0.04 per step so the camera eases into the lean.
-			if(!(this.naklons <= this.naklons1)) {
+			if(this.naklons > this.naklons1) {
 				this.naklons1 += 0.04f;
 			}
-			if(!(this.naklons >= this.naklons1)) {
+			if(this.naklons < this.naklons1) {
 				this.naklons1 -= 0.04f;
 			}
-			if(!(this.naklons1 <= 0)) {
+			if(this.naklons1 > 0) {
 				this.naklons1f += 0.1f;
 			}
 			else {
@@ -732,21 +732,21 @@ public class Car_controller : MonoBehaviour {
 			this.cam1.transform.localPosition = camPos;
 			// The head-bob phase advances only while k is negative. runk ramps the bob amplitude
 			// between 0 and 1.
-			if(!(this.k >= 0)) {
-				if(!(this.runk >= 1)) {
+			if(this.k < 0) {
+				if(this.runk < 1) {
 					this.runk += 0.01f * this.bodyIs1.velocity.magnitude + 0.05f;
 				}
-				if(!(this.runk <= 1)) {
+				if(this.runk > 1) {
 					this.runk = 1;
 				}
 				this.run += 0.05f * this.runk * Mathf.Clamp(this.bodyIs1.velocity.magnitude * 0.02f, 0f, 1f) + 0.01f;
 			}
 			else {
-				if(!(this.runk <= 0)) {
+				if(this.runk > 0) {
 					this.runk -= 0.05f;
 				}
 			}
-			if(!(this.runk >= 0)) {
+			if(this.runk < 0) {
 				this.runk = 0;
 				this.run = 0;
 			}
@@ -819,7 +819,7 @@ public class Car_controller : MonoBehaviour {
 		this.vt += this.camshakeblur * 0.04f * this.camshakeblurk / (1 + this.vt * this.vt * 0.01f) - 0.025f;
 		this.vt = Mathf.Clamp(this.vt, 0f, 10f);
 		this.camshakeblur -= 0.1f;
-		if(this.camshakeblurk == -1 && !(this.vt >= 0.5f)) {
+		if(this.camshakeblurk == -1 && this.vt < 0.5f) {
 			this.camshakeblur = 0;
 		}
 		this.camshakeblur = Mathf.Clamp(this.camshakeblur, 0f, 20f);
