@@ -162,7 +162,7 @@ public class Car_controller : MonoBehaviour {
 		}
 		// The Escape kill is skipped inside the editor so the editor itself is not killed.
 		if(Input.GetKeyDown(KeyCode.Escape) && !Application.isEditor) {
-			System.Diagnostics.Process.GetCurrentProcess().Kill();
+			Process.GetCurrentProcess().Kill();
 		}
 		if(!this.holdcontrol2) {
 			this.BunnyInput1();
@@ -308,7 +308,7 @@ public class Car_controller : MonoBehaviour {
 				// falls freely. The shaker collider is swapped for the camera's own box.
 				this.camobj.transform.parent = this.camobjstatic.transform;
 				this.camobj.rigidbody.angularDrag = 5f;
-				UnityEngine.Object.Destroy(this.detachcam);
+				Destroy(this.detachcam);
 				this.shaker_collider_box.enabled = false;
 				this.cam_collider_box.enabled = true;
 				this.bfcar1.SetCrashpos1();
@@ -317,13 +317,13 @@ public class Car_controller : MonoBehaviour {
 				this.falltrig.enabled = true;
 				Vector3 boxPos = this.bodyIs1.transform.position;
 				boxPos.x = boxPos.x + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.x = boxPos.x - 2;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.y = boxPos.y + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.y = boxPos.y + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				// The wheel hinge is weakened only when the stretch also exceeds 1, so it breaks
 				// off under almost any load.
 				if(this.longx1x2 > 1) {
@@ -353,13 +353,13 @@ public class Car_controller : MonoBehaviour {
 				}
 				Vector3 boxPos = this.RAGDOLL.transform.position;
 				boxPos.x = boxPos.x + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.x = boxPos.x - 2;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.y = boxPos.y + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 				boxPos.y = boxPos.y + 1;
-				UnityEngine.Object.Instantiate(this.box1, boxPos, Quaternion.identity);
+				Instantiate(this.box1, boxPos, Quaternion.identity);
 			}
 		}
 	}
